@@ -105,6 +105,7 @@ namespace AntMe.Player.FirstOne
         {
             string strecke = a.RestStrecke == int.MaxValue ? "endless" : a.RestStrecke.ToString();
             Console.WriteLine($"{schritt}: {a.Kaste} Richtung {a.Richtung}, to walk {strecke}, Ziel {Name(a.Ziel)}, "
+                + $"ZielBesser {Name(((FirstOneKlasse)a).ZielBesser)}, "
                 + $"Last {a.AktuelleLast}, Obst {Name(a.GetragenesObst)} | Z {Name(FirstOneKlasse.Z1)} {Name(FirstOneKlasse.Z2)} "
                 + $"{Name(FirstOneKlasse.Z3)} Berg {FirstOneKlasse.NaechsterBerg} | O {Name(FirstOneKlasse.O1)} "
                 + $"{Name(FirstOneKlasse.O2)} {Name(FirstOneKlasse.O3)} Apfel {FirstOneKlasse.NaechsterApfel}");
