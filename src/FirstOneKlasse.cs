@@ -279,8 +279,8 @@ namespace AntMe.Player.FirstOne
                 if(Z1 == null) { Z1 = Z2; Z2 = Z3; Z3 = null; }
                 if(Z2 == null) { Z2 = Z3; Z3 = null; }
                 //Obst
-                  if (O1 != null) { if (O1.Menge == 0) { O1 = O2; O2 = O3; O3 = null; O11 = 0; } }
-                  if (O2 != null) { if (O2.Menge == 0) { O2 = O3; O3 = null; O21 = 0; } }
+                  if (O1 != null) { if (O1.Menge == 0) { O1 = O2; O2 = O3; O3 = null; O11 = O21; O21 = O31; O31 = 0; } }
+                  if (O2 != null) { if (O2.Menge == 0) { O2 = O3; O3 = null; O21 = O31; O31 = 0; } }
                   if (O3 != null) { if (O3.Menge == 0) { O3 = null; O31 = 0; } }
                   // Counters move with their slots so the number of gatherers already sent stays
                   // attached to the same fruit after the list shifts up.
@@ -314,10 +314,10 @@ namespace AntMe.Player.FirstOne
                         {
                             // A slot whose fruit is used up counts as free, so a new fruit can
                             // take it over.
-                            if (O1 == null || O1.Menge == 0) { O1 = obst; }
+                            if (O1 == null || O1.Menge == 0) { O1 = obst; O11 = 0; }
                             else { 
-                                if (O2 == null || O2.Menge == 0) { O2 = obst; } 
-                                else if (O3 == null || O3.Menge == 0) { O3 = obst; } 
+                                if (O2 == null || O2.Menge == 0) { O2 = obst; O21 = 0; } 
+                                else if (O3 == null || O3.Menge == 0) { O3 = obst; O31 = 0; } 
                             }
                         } } }
         }

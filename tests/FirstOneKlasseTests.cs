@@ -70,18 +70,26 @@ namespace FirstOne.Tests
             scout.Sieht(zucker[3]);
             Assert.Equal(new[] { zucker[0], zucker[1], zucker[3] }, new[] { Z1, Z2, Z3 });
 
-            Obst[] obst = Enumerable.Range(0, 3).Select(i => new Obst { Menge = 10 }).ToArray();
+            Obst[] obst = Enumerable.Range(0, 4).Select(i => new Obst { Menge = 10 }).ToArray();
             scout.Sieht(obst[0]);
             scout.Sieht(obst[1]);
+            (O11, O21) = (5, 3);
             obst[0].Menge = 0;
             scout.Sieht(obst[2]);
-            Assert.Equal(new[] { obst[2], obst[1], null }, new[] { O1, O2, O3 });
+            scout.Sieht(obst[3]);
+            O31 = 1;
+            Assert.Equal(new[] { obst[2], obst[1], obst[3] }, new[] { O1, O2, O3 });
+            Assert.Equal((0, 3, 1), (O11, O21, O31));
 
+            // The counts of Sammler sent move up with their fruits.
             zucker[0].Menge = 0;
-            obst[2].Menge = 0;
+            obst[1].Menge = 0;
             scout.Tick();
             Assert.Equal(new[] { zucker[1], zucker[3], null }, new[] { Z1, Z2, Z3 });
-            Assert.Equal(new[] { obst[1], null, null }, new[] { O1, O2, O3 });
+            Assert.Equal((obst[2], obst[3], (Obst)null, 0, 1, 0), (O1, O2, O3, O11, O21, O31));
+            obst[2].Menge = 0;
+            scout.Tick();
+            Assert.Equal((obst[3], (Obst)null, 1, 0), (O1, O2, O11, O21));
         }
 
         [Fact]
