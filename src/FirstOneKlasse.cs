@@ -291,10 +291,10 @@ namespace AntMe.Player.FirstOne
                   // sight range the ant switches to the real target so ZielErreicht can fire.
                   if (ZielBesser != null)
                   {
-                      int y = Koordinate.BestimmeEntfernung(this, ZielBesser);
+                      int entfernung = Koordinate.BestimmeEntfernung(this, ZielBesser);
                       // Compares an int to a double, so the limit is not rounded: a sight range of
                       // 90 gives 60.
-                      if (y < Sichtweite / 1.5)
+                      if (entfernung < Sichtweite / 1.5)
                       {
                          
                           GeheZuZiel(ZielBesser);
